@@ -17,7 +17,7 @@ public class Load1 : MonoBehaviour {
 	}
 	public void LoadLevel() {
 		
-		// save.txt holds a scene index on its first line; a non-numeric line throws.
+		// save.txt holds the level number, its scene index minus 1; a non-numeric line throws.
 		if (System.IO.File.Exists(@"save.txt")) {
 									StreamReader reader = new StreamReader("save.txt");
 									string s = reader.ReadLine();
@@ -25,7 +25,7 @@ public class Load1 : MonoBehaviour {
 									int L=Convert.ToInt16(s);
 			
 									reader.Close();
-			Application.LoadLevel(L);
+			Application.LoadLevel(L+1);
 		}else{
 			Application.LoadLevel(Application.loadedLevel+1);
 		}

@@ -109,4 +109,20 @@ public class MenuTests : Game {
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(new[] { 0f, 1f }, Find("Music").GetComponents<AudioSource>().Select(a => a.volume));
 	}
+
+	[Fact]
+	public void Load1LoadsTheSceneAfterTheSavedLevelOrTheNextScene() {
+		Save(3);
+		Program.Start(1);
+		Run("wait 1");
+		Find("Menu Carpet").GetComponent<Load1>().LoadLevel();
+		Run("wait 1");
+		Assert.Equal(4, Application.loadedLevel);
+		System.IO.File.Delete("save.txt");
+		Program.Start(1);
+		Run("wait 1");
+		Find("Menu Carpet").GetComponent<Load1>().LoadLevel();
+		Run("wait 1");
+		Assert.Equal(2, Application.loadedLevel);
+	}
 }
