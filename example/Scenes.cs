@@ -93,8 +93,10 @@ public static class Scenes {
 		return root;
 	}
 
-	/// <summary>Scenes 2 to 16: one row of boxes along z with the carpet on it and the goal at its
-	/// far end; from scene 3 on a key lies beside the row and an OBS block closes it.</summary>
+	/// <summary>Scenes 2 to 16: one row of boxes along z with the carpet on it at 20 and the
+	/// goal past its far end. From 18 to 24 the boxes may carry others, 26 never moves, and a box
+	/// beside 22 blocks a carried one. From scene 3 on a key lies beside 12 and an OBS block at 30
+	/// closes the row.</summary>
 	static void Level() {
 		bool locked = Application.loadedLevel > 2;
 		GameObject camera = Make("Main Camera", 0, 5, 10, null, "MainCamera");
@@ -156,14 +158,13 @@ public static class Scenes {
 		roll.l = same.L = Make("Marker L", 0, 0, 0, copy.transform);
 		roll.r = same.R = Make("Marker R", 0, 0, 0, copy.transform);
 
-		string[] materials = { "stone-box", "stone-box", "kashir-box", "Meshk-box", "sabi-box", "kashir-box", "stone-box" };
-		for (int z = 10; z <= 36; z += 2) {
-			bool obs = locked && z == 30;
-			Show(Make("Box " + z, 0, 0, z, null, obs ? "OBS" : "BOX"), z < 24 ? materials[(z - 10) / 2] : "stone-box");
-		}
+		string[] materials = { "stone-box", "stone-box", "stone-box", "stone-box", "sabi-box", "kashir-box", "kashir-box", "kashir-box", "Meshk-box" };
+		for (int z = 10; z <= 36; z += 2)
+			Show(Make("Box " + z, 0, 0, z, null, locked && z == 30 ? "OBS" : "BOX"), z <= 26 ? materials[(z - 10) / 2] : "stone-box");
+		Show(Make("Box beside 22", 2, 0, 22, null, "BOX"), "stone-box");
 		Show(Make("Goal", 0, 0, 37, null, "Goal"), "goal");
 		if (locked) {
-			GameObject k = Make("Key", 0.8f, 0, 26, null, "Key");
+			GameObject k = Make("Key", 0.8f, 0, 12, null, "Key");
 			k.AddComponent<AudioSource>();
 			k.AddComponent<key>();
 		}
