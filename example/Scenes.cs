@@ -19,11 +19,10 @@ public static class Scenes {
 		return g;
 	}
 
-	static Renderer Show(GameObject g, string material, string texture = null) {
+	static void Show(GameObject g, string material, string texture = null) {
 		Renderer r = g.AddComponent<Renderer>();
 		r.material = new Material(material);
 		if (texture != null) r.material.mainTexture = new Texture(texture);
-		return r;
 	}
 
 	/// <summary>Scene 0: the scripts that no level uses.</summary>

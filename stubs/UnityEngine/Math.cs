@@ -70,7 +70,7 @@ namespace UnityEngine {
 			float s = (float)Math.Sin(h);
 			return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(h));
 		}
-		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+		internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 		internal Quaternion Normalized() {
 			float n = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
 			return new Quaternion(x / n, y / n, z / n, w / n);
