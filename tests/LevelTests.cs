@@ -87,7 +87,7 @@ public class LevelTests : Game {
 		Turned(90);
 		Program.Start(3);
 		Run("wait 1", "RightArrow 1");
-		while (Carpet.localScale.z < 8) Run("LeftArrow");
+		for (int i = 0; i < 300 && Carpet.localScale.z < 8; i++) Run("LeftArrow");
 		Assert.Contains("sound Piece: s2", Run("W", "wait 50"));
 		Turned(0);
 	}
@@ -118,7 +118,7 @@ public class LevelTests : Game {
 	public void AtALitGoalTheScreenFadesAndTheNextSceneLoads() {
 		Program.Start(2);
 		Run("wait 1");
-		while (Find("Fade").guiTexture.color.a == 0) Run("RightArrow");
+		for (int i = 0; i < 600 && Find("Fade").guiTexture.color.a == 0; i++) Run("RightArrow");
 		Assert.DoesNotContain("fadeOut has no receiver", log.ToString());
 		Run("wait 70");
 		Assert.True(Find("Fade").guiTexture.color.a >= 1);
