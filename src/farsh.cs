@@ -56,7 +56,7 @@ public class farsh : MonoBehaviour
 
         else if (Mathf.Abs(speed) < 0.1f)
         {
-            speed += Time.deltaTime * 5;
+            speed = 0;
         }
         else if (speed > 0.0f)
         {

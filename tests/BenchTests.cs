@@ -21,7 +21,10 @@ public class BenchTests : Game {
 		Assert.InRange(carpet.speed, -5.1f, -5f);
 		Assert.True(At("Carpet").z < z);
 		Run("wait 120");
-		Assert.InRange(carpet.speed, -0.2f, 0.2f);
+		Assert.Equal(0, carpet.speed);
+		z = At("Carpet").z;
+		Run("wait 60");
+		Assert.Equal(z, At("Carpet").z);
 	}
 
 	[Fact]
