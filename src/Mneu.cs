@@ -42,16 +42,17 @@ public class Mneu : MonoBehaviour {
 		// Acts 1.2 seconds after Enter, so the fadeOut and goDown messages sent on Enter get that
 		// long to play first.
 		if(Time.timeSinceLevelLoad - timer > 1.2f && clicked){
-			if(m == 1){
+			clicked = false;
+			if(m2 == 1){
 				GameObject g = new GameObject();
 				g.tag = "khar2";
 				DontDestroyOnLoad(g);
 				Camera.mainCamera.gameObject.AddComponent<InGameMenuFix>();
 				Camera.mainCamera.gameObject.GetComponent<InGameMenuFix>().m = 1;
-			}else if(m == 2){
+			}else if(m2 == 2){
 				Camera.mainCamera.gameObject.AddComponent<InGameMenuFix>();
 				Camera.mainCamera.gameObject.GetComponent<InGameMenuFix>().m = 2;
-			}else if(m == 3){
+			}else if(m2 == 3){
 				Application.Quit();
 			}
 		}

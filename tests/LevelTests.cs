@@ -255,7 +255,9 @@ public class LevelTests : Game {
 		Run("wait 1", "Escape", "UpArrow", "Return", "wait 80");
 		Assert.True(Engine.quit);
 		Program.Start(3);
-		Run("wait 1", "Escape", "UpArrow", "UpArrow", "Return", "wait 120");
+		Run("wait 1", "Escape", "UpArrow", "UpArrow", "Return", "wait 84");
+		Assert.Single(Camera.mainCamera.gameObject.GetComponents<InGameMenuFix>());
+		Run("wait 36");
 		Assert.Equal(1, Application.loadedLevel);
 		Program.Start(3);
 		Run("wait 60");
