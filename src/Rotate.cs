@@ -354,9 +354,9 @@ public class Rotate : MonoBehaviour {
 				if(side != f1.transform){
 					print ("ajab1");	
 					if (iKoli == 0) {
-						if (Input.GetKeyDown ("w")) {
+						if (Input.GetKeyDown ("w") || Input.GetKeyDown (KeyCode.UpArrow)) {
 							sign = -1;}
-						if (Input.GetKeyDown ("s")) {
+						if (Input.GetKeyDown ("s") || Input.GetKeyDown (KeyCode.DownArrow)) {
 							sign = 1;}
 						if(f2.transform.lossyScale.y + f2.transform.lossyScale.x < f3.transform.lossyScale.y + f3.transform.lossyScale.x)
 							sign *= -1;
@@ -429,7 +429,7 @@ public class Rotate : MonoBehaviour {
 						if (i > 0) {
 								i -= Vertical;
 								if (i < 0)
-										Vertical = i;
+										Vertical += i;
 								if (q == 1) {
 				transform.parent.transform.Rotate(new Vector3(-Vertical * sign * he, he!=0?0:-Vertical*2 * sign2, 0)); 
 								} else {
@@ -458,7 +458,7 @@ public class Rotate : MonoBehaviour {
 						if (i < 90) {
 								i += Vertical;
 								if (i > 90)
-										Vertical = 90 - i;
+										Vertical += 90 - i;
 								if (q == 1) {
 				 					transform.parent.transform.Rotate(new Vector3(-Vertical * sign * he, 0, he!=0?0:-Vertical*2*sign2)); 
 								} else {
