@@ -31,7 +31,7 @@ public class MenuCarpet : MonoBehaviour {
 									string s = reader.ReadLine();
 
 									int L=System.Convert.ToInt16(s);
-			// Continue is offered only when the saved scene index is above 1.
+			// Continue is offered only when the saved level number is above 1.
 			if(L>1){firstime=false;}
 							Levvel=L;
 									reader.Close();
