@@ -438,14 +438,14 @@ public class Rotate : MonoBehaviour {
 						} else {
 								if (FLAG.transform.position.y != 0) {
 								if (ChangeColor){
-						((Transform)transform.parent).renderer.material = kashiMaterial;
+						transform.parent.renderer.material = kashiMaterial;
 								ChangeColor = false;}
 								// The pivot is held in a because unchild clears this object's
 								// parent, and it may still need destroying.
 								Transform a = transform.parent;
 								CheckAll ();
-								((Transform)transform.parent).transform.position-=new Vector3(0,-0.001f,0);
-								((Transform)transform.parent).transform.eulerAngles = roundAngle (((Transform)transform.parent).transform.eulerAngles, false);
+								transform.parent.transform.position-=new Vector3(0,-0.001f,0);
+								transform.parent.transform.eulerAngles = roundAngle (transform.parent.transform.eulerAngles, false);
 								unchild (transform.parent);
 								if(a.localScale.x==2.35f)
 									Destroy(a.gameObject);
@@ -467,12 +467,12 @@ public class Rotate : MonoBehaviour {
 						} else {
 								if (FLAG.transform.position.y != 0) {
 								if (ChangeColor){
-						((Transform)transform.parent).renderer.material = kashiMaterial;
+						transform.parent.renderer.material = kashiMaterial;
 								ChangeColor = false;}
 								Transform a = transform.parent;
-					((Transform)transform.parent).transform.position-=new Vector3(0,-0.001f,0);
+					transform.parent.transform.position-=new Vector3(0,-0.001f,0);
 								CheckAll ();
-								((Transform)transform.parent).transform.eulerAngles = roundAngle (((Transform)transform.parent).transform.eulerAngles, true);
+								transform.parent.transform.eulerAngles = roundAngle (transform.parent.transform.eulerAngles, true);
 								unchild (transform.parent);
 								if(a.localScale.x==2.35f)
 									Destroy(a.gameObject);
