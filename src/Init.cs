@@ -39,8 +39,6 @@ public class Init : MonoBehaviour {
 		g2.transform.position=f.transform.position;
 		g2.transform.rotation=f.transform.rotation;
 		Camera.mainCamera.transform.parent=g2.transform;
-		Vector3 r=Camera.mainCamera.transform.localPosition;
-		Camera.mainCamera.transform.localPosition=r;
 		RotF=g2.transform.localRotation;
 	}
 	/// <summary>

@@ -121,17 +121,14 @@ public class Rotate : MonoBehaviour {
 	/// Nearest BOX by squared distance; an OBS replaces it only if strictly closer, so ties go to
 	/// the BOX. At least one BOX must exist.
 	/// </summary>
-	GameObject FindClosestB (Vector3 p){
+	GameObject FindClosestB (Vector3 position){
 		GameObject[] gos = GameObject.FindGameObjectsWithTag("BOX");
-		GameObject closest;
 		float distance = Mathf.Infinity;
-		Vector3 position = new Vector3(p.x,p.y,p.z);
 		int closestInt = 0;
 		for(int i=0;gos.Length>i;i++){
 			Vector3 diff = gos[i].transform.position - position;
 			float curDistance = diff.sqrMagnitude;
 			if(curDistance < distance){
-				closest = gos[i];
 				distance = curDistance;
 				closestInt = i;
 			}	
@@ -143,7 +140,6 @@ public class Rotate : MonoBehaviour {
 			Vector3 diff = gos[i].transform.position - position;
 			float curDistance = diff.sqrMagnitude;
 			if(curDistance < distance){
-				closest = gos[i];
 				distance = curDistance;
 				closestInt = i;
 				is_OBS = true;
@@ -166,7 +162,6 @@ public class Rotate : MonoBehaviour {
 		float topEstraam = Mathf.Min(LeftPos.z, RightPos.z);
 		float bottomEstraam = Mathf.Max(LeftPos.z, RightPos.z);
 		GameObject[] gos = GameObject.FindGameObjectsWithTag("BOX");
-		GameObject closest;
 		float distance = Mathf.Infinity;
 		Vector3 position = farsh.transform.position;
 		// The reference point is the midpoint of f3/f4 or of f1/f2, chosen by which of f2 and f3
@@ -187,7 +182,6 @@ public class Rotate : MonoBehaviour {
 			Vector3 diff = gos[i].transform.position - position;
 			float curDistance = diff.sqrMagnitude;
 			if(curDistance < distance){
-				closest = gos[i];
 				distance = curDistance;
 				closestInt = i;
 			}	
@@ -338,7 +332,6 @@ public class Rotate : MonoBehaviour {
 			// A move starts only when no turn is in progress; i is set to exactly 0 or 90 when a
 			// turn ends.
 			if( i == 0 || i==90){
-			bool ajab = false;
 				if (Input.GetKeyDown ("w") || Input.GetKeyDown (KeyCode.UpArrow)) {
 					sign = -1;sign2 = -1;}
 				if (Input.GetKeyDown ("s") || Input.GetKeyDown (KeyCode.DownArrow)) {
@@ -370,10 +363,6 @@ public class Rotate : MonoBehaviour {
 							sign *= -1;
 						}
 					}
-	    			Transform[] allChildren = transform.GetComponentsInChildren<Transform> ();
-					for (int i=1; i<transform.childCount; i++) {
-
-					} 
 					saf = !saf;
 						// With nothing carried, a temporary pivot is placed at the box; its x
 						// scale of 2.35 later marks it for destruction.
