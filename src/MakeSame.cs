@@ -27,8 +27,8 @@ public class MakeSame : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 wq=goal.transform.position- transform.position;
-		if(wq.magnitude<1.5f){if(gotonextlevel==false){
+		Vector3 toGoal=goal.transform.position- transform.position;
+		if(toGoal.magnitude<1.5f){if(gotonextlevel==false){
 				// Only a goal whose red channel exceeds 0.9 triggers the exit fade.
 				if(GameObject.FindGameObjectWithTag("Goal").renderer.material.color.r>0.9f){
 						Camera.mainCamera.SendMessage("fadeOut");

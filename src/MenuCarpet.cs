@@ -19,7 +19,7 @@ public class MenuCarpet : MonoBehaviour {
 	bool j=true;
 	bool st = true;
 	bool ft=true;
-	int Levvel=1;
+	int level=1;
 	public AudioClip sndefx;
 	bool zoom;
 	float t=-1;
@@ -33,7 +33,7 @@ public class MenuCarpet : MonoBehaviour {
 									int L=System.Convert.ToInt16(s);
 			// Continue is offered only when the saved level number is above 1.
 			if(L>1){firstime=false;}
-							Levvel=L;
+							level=L;
 									reader.Close();
 				}
 		if(firstime==true){m=1;
@@ -53,7 +53,7 @@ public class MenuCarpet : MonoBehaviour {
 			if(Input.GetKeyDown(KeyCode.Escape)){if(st==true && s && !j){st=false;j=!j;x=0;y=0;i*=-1;}}
 			if(Input.GetKeyDown(KeyCode.Return)){
 					// New Game resets to level 1; the level loads after the zoom finishes.
-					if((m==0 || m==1)){if(m==1){Levvel=1;}; t=Time.timeSinceLevelLoad;zoom=true;Destroy(g);}
+					if((m==0 || m==1)){if(m==1){level=1;}; t=Time.timeSinceLevelLoad;zoom=true;Destroy(g);}
 					if((m==2 && st==true && s)){st=false;j=!j;x=0;y=0;i*=-1;}
 					if(m==3){Application.Quit();}
 			}
@@ -65,8 +65,8 @@ public class MenuCarpet : MonoBehaviour {
 						// Fade overlay starts after 2.9 seconds.
 						if(gu.guiTexture.color.a<1 && Time.timeSinceLevelLoad-t>2.9f){gu.guiTexture.color+=new Color(0,0,0,(Time.deltaTime*0.9f));}
 					} else{
-						// Levvel is offset by one scene, matching the banner's numbering.
-						Application.LoadLevel(Levvel+1);
+						// The level number is one below its scene, matching the banner's numbering.
+						Application.LoadLevel(level+1);
 					}
 				}}
 		

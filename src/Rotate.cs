@@ -367,11 +367,11 @@ public class Rotate : MonoBehaviour {
 						// With nothing carried, a temporary pivot is placed at the box; its x
 						// scale of 2.35 later marks it for destruction.
 						if (iKoli == 0) {
-							GameObject neww = new GameObject ();
-							neww.transform.position = side.position;
-							neww.transform.rotation = side.rotation;
-							neww.transform.localScale = new Vector3 (2.35f, 1, 1);
-							transform.parent = neww.transform;
+							GameObject pivot = new GameObject ();
+							pivot.transform.position = side.position;
+							pivot.transform.rotation = side.rotation;
+							pivot.transform.localScale = new Vector3 (2.35f, 1, 1);
+							transform.parent = pivot.transform;
 							q *= -1;
 						} else {
 							// With carried blocks, the nearest box itself is the pivot.
@@ -392,11 +392,11 @@ public class Rotate : MonoBehaviour {
 		int he = 1;
 		for (int i=0; i<keys.Length; i++) {
 
-				Vector3	hheeyy = keys [i].transform.position - farsh.transform.position;
-				hheeyy.y = 0;
+				Vector3	toKey = keys [i].transform.position - farsh.transform.position;
+				toKey.y = 0;
 				// A key counts once: collecting parents it to the goal, which excludes it
 				// afterwards.
-				if (hheeyy.magnitude < 1f && keys [i].transform.parent == null) {
+				if (toKey.magnitude < 1f && keys [i].transform.parent == null) {
 						keys [i].transform.parent = GameObject.FindGameObjectWithTag ("Goal").transform;
 						keys[i].SendMessage ("hale");
 						KeysN += 1;

@@ -18,29 +18,29 @@ public class farsh2 : MonoBehaviour {
 	public int clJahat = -1;
 	bool first=true;
 	int rotJahat=-1;
-	GameObject Rottt;
+	GameObject Rott;
 	float off2;
 	void Start () {
-		Rottt=new GameObject();
-		Rottt.tag="Rottt";
-		Rottt.name="Rott";
-		Rottt.transform.position=new Vector3(0,1,0);
+		Rott=new GameObject();
+		Rott.tag="Rottt";
+		Rott.name="Rott";
+		Rott.transform.position=new Vector3(0,1,0);
 		// Overwrites save.txt each time a level starts, storing the loaded level index minus one.
-		StreamWriter w = new StreamWriter("save.txt");
-		w.WriteLine(Application.loadedLevel-1);
-		w.Flush();
-		w.Close();
+		StreamWriter writer = new StreamWriter("save.txt");
+		writer.WriteLine(Application.loadedLevel-1);
+		writer.Flush();
+		writer.Close();
 		if(Application.loadedLevel==2){
 			offset=0f;	
 		}
-		GameObject[] bb=GameObject.FindGameObjectsWithTag("IsMenu");
-		for(int i=0;i<bb.Length;i++){
+		GameObject[] menus=GameObject.FindGameObjectsWithTag("IsMenu");
+		for(int i=0;i<menus.Length;i++){
 				// When more than one IsMenu object exists, only the first found is kept; the rest
 				// are destroyed.
-				if(bb.Length>1 && i>0){
-					Destroy(bb[i]);
+				if(menus.Length>1 && i>0){
+					Destroy(menus[i]);
 				}else{
-					bb[i].transform.position=Vector3.zero;
+					menus[i].transform.position=Vector3.zero;
 				}
 		}
 		if(clJahat==1){
@@ -58,28 +58,28 @@ public class farsh2 : MonoBehaviour {
 		float distance=Mathf.Infinity;
 		Vector3 sides=Vector3.zero;
 		if(LeftorRight){sides=l.transform.position;}else{sides=r.transform.position;}
-		int iH=-1;
+		int closestInt=-1;
 		for(int i=0;i<BOXES.Length;i++){
 			Vector3 diff=BOXES[i].transform.position-sides;
 			float curDistance=diff.sqrMagnitude;
 			
 			if(curDistance<distance){
 				distance=curDistance;
-				iH=i;
+				closestInt=i;
 
 			}
 		}
-		if (iH==-1){
+		if (closestInt==-1){
 			return false;	
 		}
 		if(LeftorRight){
-			Vector3 distL=l.transform.position-BOXES[iH].transform.position;
+			Vector3 distL=l.transform.position-BOXES[closestInt].transform.position;
 			if(distL.sqrMagnitude>3){
 				return false;	
 			}
 			return true;
 		}
-		if((r.transform.position-BOXES[iH].transform.position).sqrMagnitude>2){
+		if((r.transform.position-BOXES[closestInt].transform.position).sqrMagnitude>2){
 			return false;	
 		}
 		return true;
@@ -87,13 +87,13 @@ public class farsh2 : MonoBehaviour {
 	void Update () {
 		// Input is ignored while the IsMenu object sits above y 0.1.
 		if(GameObject.FindGameObjectWithTag("IsMenu")!=null){
-			Vector3 fa=GameObject.FindGameObjectWithTag("IsMenu").transform.position;
-			if(fa.y>0.1f)return;
+			Vector3 menuPosition=GameObject.FindGameObjectWithTag("IsMenu").transform.position;
+			if(menuPosition.y>0.1f)return;
 		}
 		if(jahat>0){
-			Rottt.transform.position=new Vector3(0,1,0);
+			Rott.transform.position=new Vector3(0,1,0);
 		}else{
-			Rottt.transform.position=new Vector3(0,-1,0);
+			Rott.transform.position=new Vector3(0,-1,0);
 		}
 		// Keeps the offset from before this frame so a sign change can be detected below.
 		off2=offset;
